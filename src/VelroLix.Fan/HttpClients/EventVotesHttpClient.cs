@@ -26,15 +26,15 @@ namespace VelroLix.Fan.HttpClients
         /// </summary>
         public async Task<EventVote> PostEventVoteAsync(EventVote eventVote)
         {
-            // JsonContent serializes with web defaults (camelCase), while the reply below is read
-            // with case-sensitive default options.
+            // JsonContent serializes with web defaults (camelCase), and the reply below is read
+            // with the same defaults.
             HttpContent content = JsonContent.Create(eventVote);
             var response = await client.PostAsync(this.url, content);
 
             if (response.IsSuccessStatusCode)
             {
                 var result = await response.Content.ReadAsStringAsync();
-                var eventResult = JsonSerializer.Deserialize<EventVote>(result);
+                var eventResult = JsonSerializer.Deserialize<EventVote>(result, new JsonSerializerOptions(JsonSerializerDefaults.Web));
                 return eventResult;
             }
 

@@ -29,16 +29,14 @@ namespace VelroLix.Fan.HttpClients
 
         public async Task<Event> GetEventByIdAsync(string id)
         {
-            // The id is placed into the path unescaped, so characters like '/' or '?' change the
-            // requested route.
-            var response = await client.GetAsync($"{this.url}/{id}");
+            var response = await client.GetAsync($"{this.url}/{Uri.EscapeDataString(id)}");
 
             if (response.IsSuccessStatusCode)
             {
                 var content = await response.Content.ReadAsStringAsync();
-                // Deserialize uses default options, which match property names case-sensitively;
-                // differently cased JSON leaves fields unset.
-                var selectedEvent = JsonSerializer.Deserialize<Event>(content);
+                // Web defaults match property names case-insensitively, as the service writes them
+                // in camelCase.
+                var selectedEvent = JsonSerializer.Deserialize<Event>(content, new JsonSerializerOptions(JsonSerializerDefaults.Web));
                 return selectedEvent;
             }
 
@@ -47,12 +45,12 @@ namespace VelroLix.Fan.HttpClients
 
         public async Task<Event> GetEventByEventCodeAsync(string eventCode)
         {
-            var response = await client.GetAsync($"{this.url}/code/{eventCode}");
+            var response = await client.GetAsync($"{this.url}/code/{Uri.EscapeDataString(eventCode ?? string.Empty)}");
 
             if (response.IsSuccessStatusCode)
             {
                 var content = await response.Content.ReadAsStringAsync();
-                var selectedEvent = JsonSerializer.Deserialize<Event>(content);
+                var selectedEvent = JsonSerializer.Deserialize<Event>(content, new JsonSerializerOptions(JsonSerializerDefaults.Web));
                 return selectedEvent;
             }
 
