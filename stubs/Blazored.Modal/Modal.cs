@@ -72,7 +72,7 @@ namespace Blazored.Modal.Services
         {
             this.service = service;
             ComponentType = componentType;
-            Parameters = parameters ?? new ModalParameters();
+            Parameters = parameters;
         }
 
         public Type ComponentType { get; }
