@@ -5,13 +5,14 @@ using Microsoft.JSInterop;
 using VelroLix.Fan.HttpClients;
 using VelroLix.Fan.Shared;
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
 using EventModel = VelroLix.Shared.Event;
 using EventVoteModel = VelroLix.Shared.EventVote;
 
 namespace VelroLix.Fan.Pages
 {
-    public partial class Judge
+    public partial class Judge : IDisposable
     {
         [Parameter]
         public string EventCode { get; set; }
@@ -31,6 +32,7 @@ namespace VelroLix.Fan.Pages
         private int minPossibleScore = 0;
         private int maxPossibleScore = 10;
         private EventModel eventToVote;
+        private DotNetObjectReference<Judge> sliderReference;
 
         /// <summary>
         /// The event must load before the slider is wired up. The slider reports values back
@@ -40,13 +42,20 @@ namespace VelroLix.Fan.Pages
         {
             eventToVote = await EventsHttpClient.GetEventByEventCodeAsync(EventCode);
 
-            await JSRuntime.InvokeVoidAsync("slider", DotNetObjectReference.Create(this));
+            sliderReference = DotNetObjectReference.Create(this);
+            await JSRuntime.InvokeVoidAsync("slider", sliderReference);
         }
 
         private async Task OnSubmitVote()
         {
+            // An unknown event code leaves nothing to vote on.
+            if (eventToVote == null)
+            {
+                return;
+            }
+
             // The score is posted only when it falls within 0–10. The countdown is shown either
-            // way.
+            // way, unless the service refuses the vote, which can then be submitted again.
             if ((decimal)vote >= minPossibleScore && (decimal)vote <= maxPossibleScore)
             {
                 EventVoteModel eventVote = new EventVoteModel
@@ -56,6 +65,10 @@ namespace VelroLix.Fan.Pages
                 };
 
                 var res = await EventVotesHttpClient.PostEventVoteAsync(eventVote);
+                if (res == null)
+                {
+                    return;
+                }
             }
 
             await ShowLoading();
@@ -97,7 +110,7 @@ namespace VelroLix.Fan.Pages
                 value = FormatStringValue(value);
             }
 
-            vote = double.Parse(value);
+            vote = double.Parse(value, CultureInfo.InvariantCulture);
             StateHasChanged();
 
             return Task.CompletedTask;
@@ -126,5 +139,7 @@ namespace VelroLix.Fan.Pages
             return value;
         }
 
+        public void Dispose()
+            => sliderReference?.Dispose();
     }
 }
