@@ -92,7 +92,7 @@ namespace VelroLix.Fan.Pages
             };
             var messageForm = Modal.Show<Loading>(title: null, options: options, parameters: pm);
 
-            var result = await messageForm.Result;
+            await messageForm.Result;
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace VelroLix.Fan.Pages
         [JSInvokable]
         public Task PassedData(string result)
         {
-            var value = result.ToString();
+            var value = result;
 
             // A single digit such as "5" parses as it is. Longer strings without a period have two
             // implied decimals.
