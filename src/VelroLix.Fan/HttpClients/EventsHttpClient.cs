@@ -4,7 +4,6 @@ using System;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
-using Event = VelroLix.Shared.Event;
 
 namespace VelroLix.Fan.HttpClients
 {
